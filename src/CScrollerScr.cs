@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour; attaching it adds no per-frame work or behaviour.
+/// </summary>
+public class CScrollerScr:MonoBehaviour {
+}
