@@ -9,10 +9,17 @@ public class BoostHandler : MonoBehaviour
     CarController mScrCarControllerInstance;
     private static BoostHandler mScrBoostHandlerInstance = null;
 
+    void Awake()
+    {
+        Instance = this;
+    }
+
     // Use this for initialization
     void Start()
     {
         mScrCarControllerInstance = CarController.Inctance;
+        // The reserve counts seconds of boost: one unit a second.
+        mfBoostDecreasingFactor = 1f;
     }
     void Update()
     {

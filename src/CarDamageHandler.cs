@@ -31,9 +31,14 @@ public class CarDamageHandler : MonoBehaviour
 	#region "Unity Callback"
 	
 	private static CarDamageHandler mScrCarDamageHandlerInstance = null;
+	void Awake()
+		{
+				Instance = this;
+		}
 	void Start()
 		{
 				mScrCarControllerInstance = CarController.Inctance;
+				mfDamageFactor = mfResistanceFactor;
 		}
 
 
