@@ -27,6 +27,7 @@ public class MenuTests
 		Assert.False (ButtonsOn ());
 		Engine.Run (2f);
 		Assert.True (ButtonsOn ());
+		Assert.Equal (chopper._CageDownPos, chopper._Cage.transform.localPosition);
 		Assert.Equal ("Car2", Program.CarInCage (chopper));
 		Assert.Equal ("1.60 1.20 1.30", Program.Bars (chopper));
 	}
