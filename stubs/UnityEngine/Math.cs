@@ -58,6 +58,7 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		public float x, y, z, w;
+		// The stand-in keeps the euler angles that it was made from.
 		Vector3 mEuler;
 		public Vector3 eulerAngles => mEuler;
 

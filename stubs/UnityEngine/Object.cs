@@ -19,27 +19,22 @@ namespace UnityEngine
 		public static bool operator == (Object a, Object b) => ReferenceEquals (a, b) || Dead (a) && Dead (b);
 		public static bool operator != (Object a, Object b) => !(a == b);
 
-		public static Object Instantiate (Object original)
+		public static Object Instantiate (Object original) =>
+			Instantiate (original, ((GameObject)original).transform.position, ((GameObject)original).transform.rotation);
+
+		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
 			var map = new Dictionary<Object, Object> ();
-			var o = (GameObject)original;
-			var g = o.Clone (map);
+			var g = ((GameObject)original).Clone (map);
 			foreach (var c in map.Values)
 				for (var t = c.GetType (); t != null; t = t.BaseType)
 					foreach (var f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (f.GetValue (c) is Object v && map.TryGetValue (v, out var n))
 							f.SetValue (c, n);
 			g.transform.mParent = null;
-			g.transform.localPosition = o.transform.position;
-			g.SetActive (true);
-			return g;
-		}
-
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
-		{
-			var g = (GameObject)Instantiate (original);
 			g.transform.position = position;
 			g.transform.rotation = rotation;
+			g.SetActive (true);
 			return g;
 		}
 
