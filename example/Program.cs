@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -17,6 +18,26 @@ public static class Program
 
 	public static string Bars (MainMenuChopperHandler chopper) =>
 		$"{chopper._FillTopSpeed.localScale.x:0.00} {chopper._FillAcce.localScale.x:0.00} {chopper._FillHandling.localScale.x:0.00}";
+
+	/// <summary>Runs frames for `seconds` and gathers every rocket that was alive in any of them.</summary>
+	public static HashSet<MoveTheParticle> Watch (float seconds)
+	{
+		var rockets = new HashSet<MoveTheParticle> ();
+		for (int i = 0; i < seconds / 0.02f; i++) {
+			Engine.Run (0.02f);
+			rockets.UnionWith (Object.FindObjectsOfType<MoveTheParticle> ());
+		}
+		return rockets;
+	}
+
+	/// <summary>Boost held for `frames` frames, as the boost button calls it.</summary>
+	public static void HoldBoost (int frames)
+	{
+		for (int i = 0; i < frames; i++) {
+			BoostHandler.Instance.Boost ();
+			Engine.Run (0.02f);
+		}
+	}
 
 	public static void Main ()
 	{
@@ -40,10 +61,7 @@ public static class Program
 
 		var car = Scenes.Truck (0.5f);
 		Engine.Run (0.1f);
-		for (int i = 0; i < 10; i++) {
-			BoostHandler.Instance.Boost ();
-			Engine.Run (0.02f);
-		}
+		HoldBoost (10);
 		Show ("boost: held 10 frames, speed and torque", car._MaxForwardSpeed + " " + car._MaxTorque + ", reserve " + DataHandler.RemainingBoost.ToString ("0.00"));
 		DataHandler.RemainingBoost = 0f;
 		BoostHandler.Instance.Boost ();
@@ -80,12 +98,8 @@ public static class Program
 			Show ("helicopter: " + state + " for 1 s, at", heli.transform.position + ", muted " + heli.audio.mute);
 		}
 
-		var fireworks = Scenes.Fireworks ();
-		var rockets = new System.Collections.Generic.HashSet<MoveTheParticle> ();
-		for (int i = 0; i < 250; i++) {
-			Engine.Run (0.02f);
-			rockets.UnionWith (Object.FindObjectsOfType<MoveTheParticle> ());
-		}
+		Scenes.Fireworks ();
+		var rockets = Watch (5f);
 		Show ("fireworks: rockets spawned in 5 s", rockets.Count + ", bursts played " + rockets.Count (r => r.FireWorkEffect.isPlaying) + ", left " + Object.FindObjectsOfType<MoveTheParticle> ().Length);
 
 		var offset = Scenes.Offset ();

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -81,10 +80,7 @@ public class CarTests
 	public void BoostRaisesSpeedAndTorqueAndDrainsTheReserveUntilEmpty ()
 	{
 		var car = Truck (0.5f);
-		for (int i = 0; i < 10; i++) {
-			BoostHandler.Instance.Boost ();
-			Engine.Run (0.02f);
-		}
+		Program.HoldBoost (10);
 		Assert.Equal ((120f, 65f), (car._MaxForwardSpeed, car._MaxTorque));
 		Assert.Equal (0.3f, DataHandler.RemainingBoost, 3);
 		DataHandler.RemainingBoost = 0f;
@@ -171,16 +167,6 @@ public class CarTests
 
 public class EffectTests
 {
-	static HashSet<MoveTheParticle> Watch (float seconds)
-	{
-		var rockets = new HashSet<MoveTheParticle> ();
-		for (int i = 0; i < seconds / 0.02f; i++) {
-			Engine.Run (0.02f);
-			rockets.UnionWith (Object.FindObjectsOfType<MoveTheParticle> ());
-		}
-		return rockets;
-	}
-
 	[Theory]
 	[InlineData (ChopperAction.Drop, 4f, 10f)]
 	[InlineData (ChopperAction.PickUp, 7.8f, 4.3f)]
@@ -209,9 +195,9 @@ public class EffectTests
 	public void SpawnerMakesHowmanyTimesPlusOneRocketsOverDelayTime ()
 	{
 		Scenes.Fireworks ();
-		var rockets = Watch (2.6f);
+		var rockets = Program.Watch (2.6f);
 		Assert.Equal (5, rockets.Count);
-		Assert.Subset (rockets, Watch (3f));
+		Assert.Subset (rockets, Program.Watch (3f));
 	}
 
 	[Theory]
@@ -220,7 +206,7 @@ public class EffectTests
 	public void SpawnerReusesTheFirstRotationWithUseSameRotation (bool useSameRotation, int rotations)
 	{
 		Scenes.Fireworks ().UseSameRotation = useSameRotation;
-		Assert.Equal (rotations, Watch (2.6f).Select (r => r.transform.localEulerAngles).Distinct ().Count ());
+		Assert.Equal (rotations, Program.Watch (2.6f).Select (r => r.transform.localEulerAngles).Distinct ().Count ());
 	}
 
 	[Theory]
@@ -230,7 +216,7 @@ public class EffectTests
 	{
 		var fireworks = Scenes.Fireworks ();
 		fireworks.DetachToWorld = detachToWorld;
-		Assert.Equal (detachToWorld ? null : fireworks.transform, Assert.Single (Watch (0.6f)).transform.parent);
+		Assert.Equal (detachToWorld ? null : fireworks.transform, Assert.Single (Program.Watch (0.6f)).transform.parent);
 	}
 
 	[Fact]
