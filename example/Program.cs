@@ -83,9 +83,9 @@ public static class Program
 		}
 		Show ("damage: after more hits, health", DataHandler.TruckHealth + ", game over " + DataHandler.GameOver);
 
-		var wheel = Scenes.Wheel (120f, 0);
+		var wheel = Scenes.Wheel (60f, 0);
 		Engine.Run (0.5f);
-		Show ("wheel: on the ground at 120 rpm, height", wheel.transform.position.y.ToString ("0.00") + ", spun " + wheel.transform.localEulerAngles.x.ToString ("0") + " degrees in 0.5 s");
+		Show ("wheel: on the ground at 60 rpm, height", wheel.transform.position.y.ToString ("0.00") + ", spun " + wheel.transform.localEulerAngles.x.ToString ("0") + " degrees in 0.5 s");
 		Object.FindObjectsOfType<BoxCollider> ()[0].gameObject.SetActive (false);
 		Engine.Run (0.2f);
 		Show ("wheel: 0.2 s after the ground is gone, height", wheel.transform.position.y.ToString ("0.00"));

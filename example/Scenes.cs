@@ -123,7 +123,7 @@ public static class Scenes
 		return rocket;
 	}
 
-	/// <summary>Five rockets, one each 0.5 seconds.</summary>
+	/// <summary>Four rockets, one each 0.5 seconds.</summary>
 	public static GenerateFireWorkParticle Fireworks ()
 	{
 		Engine.Clear ();

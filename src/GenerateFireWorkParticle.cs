@@ -46,7 +46,7 @@ public class GenerateFireWorkParticle : MonoBehaviour
 		TimeCounter += Time.deltaTime;
 		
 		//check if it is time to set an effect
-		if (TimeCounter > Trigger && EffectCounter <= HowmanyTimes)
+		if (TimeCounter > Trigger && EffectCounter < HowmanyTimes)
 		{
 			//get a random number
 			RandomValue = (int)Mathf.Floor(Random.value*(FireworkPrefab.Length));

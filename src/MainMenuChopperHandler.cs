@@ -167,7 +167,7 @@ public class MainMenuChopperHandler : MonoBehaviour
 		ChangeCarDeatails (); 
 		if (mI_CarNo >= DataHandler.TotalCars -1) {
 			OnXmasCart ();	
-			if(mI_OldCarNo==1)
+			if(mI_OldCarNo < DataHandler.TotalCars -1)
 			{
 					mCars[mI_OldCarNo].transform.parent=transform;
 					mCars[mI_OldCarNo].transform.localPosition = new Vector3 (0f,-1.25f,2f);	

@@ -30,9 +30,9 @@ public class WheelController : MonoBehaviour
 	void WheelRotation ()
 	{
 		
-		// The last car index skips spinning. At 120 rpm the mesh turns 360 degrees per second.
+		// The last car index skips spinning. At 60 rpm the mesh turns 360 degrees per second.
 		if (!mB_XmasCar)
-			mTWheel.Rotate (new Vector3 (((_WheelCollider.rpm / 120f) * 360) * Time.deltaTime, 0f, 0f));
+			mTWheel.Rotate (new Vector3 (((_WheelCollider.rpm / 60f) * 360) * Time.deltaTime, 0f, 0f));
 		
 		RaycastHit mHit;
 		Vector3 mFianlPos = Vector3.zero;

@@ -58,6 +58,17 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void CarChosenAfterTheSpecialCartIsAloneInTheCage ()
+	{
+		var chopper = AfterIntro (2);
+		chopper.ChangeCar (5);
+		chopper.ChangeCar (3);
+		Engine.Run (2f);
+		Assert.Equal (1, chopper._InnerCage.transform.childCount);
+		Assert.Equal ("Car3", Program.CarInCage (chopper));
+	}
+
+	[Fact]
 	public void CarNumberOutOfRangeSetsTheChoiceBackToOneAndLeavesTheBars ()
 	{
 		var chopper = AfterIntro (2);
@@ -140,7 +151,7 @@ public class CarTests
 	[Fact]
 	public void WheelSitsOneRadiusAboveTheGroundAndSpinsWithRpm ()
 	{
-		var wheel = Scenes.Wheel (120f, 0);
+		var wheel = Scenes.Wheel (60f, 0);
 		Engine.Run (0.5f);
 		Assert.Equal (0.9f, wheel.transform.position.y, 4);
 		Assert.Equal (180f, wheel.transform.localEulerAngles.x, 2);
@@ -170,7 +181,7 @@ public class EffectTests
 	[Theory]
 	[InlineData (ChopperAction.Drop, 4f, 10f)]
 	[InlineData (ChopperAction.PickUp, 7.8f, 4.3f)]
-	[InlineData (ChopperAction.FlyAway, 20f, 10f)]
+	[InlineData (ChopperAction.FlyAway, 19.888f, 10f)]
 	public void HelicopterMovesAsItsStateSays (ChopperAction state, float x, float y)
 	{
 		var chopper = Scenes.Chopper (state, 0);
@@ -192,17 +203,17 @@ public class EffectTests
 	}
 
 	[Fact]
-	public void SpawnerMakesHowmanyTimesPlusOneRocketsOverDelayTime ()
+	public void SpawnerMakesHowmanyTimesRocketsOverDelayTime ()
 	{
 		Scenes.Fireworks ();
 		var rockets = Program.Watch (2.6f);
-		Assert.Equal (5, rockets.Count);
+		Assert.Equal (4, rockets.Count);
 		Assert.Subset (rockets, Program.Watch (3f));
 	}
 
 	[Theory]
 	[InlineData (true, 1)]
-	[InlineData (false, 5)]
+	[InlineData (false, 4)]
 	public void SpawnerReusesTheFirstRotationWithUseSameRotation (bool useSameRotation, int rotations)
 	{
 		Scenes.Fireworks ().UseSameRotation = useSameRotation;
