@@ -37,11 +37,11 @@ public class ChopperControl : MonoBehaviour
 			if (mTargetObj != null)
 				transform.position = Vector3.MoveTowards (transform.position, new Vector3 (mTargetObj.position.x - 2.2f, mTargetObj.position.y + 4.3f, mTargetObj.position.z), (_Speed * Vector3.Distance (transform.position, mTargetObj.position)) * Time.deltaTime);
 			else
-				transform.position = Vector3.MoveTowards (transform.position, _EndPos, ((_Speed / 5) + (_Speed * Vector3.Distance (transform.position, _EndPos))) * Time.deltaTime);
+				transform.position = Vector3.MoveTowards (transform.position, _EndPos, (mfMinSpeed + (_Speed * Vector3.Distance (transform.position, _EndPos))) * Time.deltaTime);
 			break;
 
 		case ChopperAction.FlyAway:
-			transform.position = Vector3.MoveTowards (transform.position, _EndPos, ((_Speed / 5) + (_Speed * Vector3.Distance (transform.position, _EndPos))) * Time.deltaTime);
+			transform.position = Vector3.MoveTowards (transform.position, _EndPos, (mfMinSpeed + (_Speed * Vector3.Distance (transform.position, _EndPos))) * Time.deltaTime);
 			break;
 		}
 	}
