@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ChopperControl : MonoBehaviour
 {
-	public Vector3 _EndPos = (Vector3)Vector2.zero;
+	public Vector3 _EndPos = Vector3.zero;
 	[SerializeField]
 	float _Speed = 1f;
 	public ChopperAction ChopperState;

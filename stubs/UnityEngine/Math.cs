@@ -50,8 +50,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static Vector2 zero => new Vector2 (0f, 0f);
-		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y, 0f);
 		public override string ToString () => $"({x:0.00}, {y:0.00})";
 	}
 
